@@ -1,0 +1,16 @@
+using UnityEngine;
+using admob;
+
+public class AdmobInit : MonoBehaviour {
+  
+    /// <summary>
+    /// Awake runs before other objects' Start, so AdMob is initialised first.
+    /// </summary>
+    void Awake()
+    {
+        Admob ad = Admob.Instance();
+        ad.initAdmob("ca-app-pub-0000000000000000/0000000000", "ca-app-pub-0000000000000000/1111111111");
+    }
+
+  
+}
