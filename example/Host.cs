@@ -24,6 +24,7 @@ public static class Host
         Engine.Reset();
         SceneManager.buildList.Clear();
         SceneManager.buildList.Add(("Main", Scenes.MainScene));
+        SceneManager.buildList.Add(("LevelSelection", Scenes.LevelSelection));
         Application.platform = RuntimePlatform.Android;
         SceneManager.LoadScene(scene);
         Engine.Frame();
