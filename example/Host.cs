@@ -25,6 +25,7 @@ public static class Host
         SceneManager.buildList.Clear();
         SceneManager.buildList.Add(("Main", Scenes.MainScene));
         SceneManager.buildList.Add(("LevelSelection", Scenes.LevelSelection));
+        for (int i = 1; i <= 3; i++) SceneManager.buildList.Add(("Level" + i, Scenes.Level));
         Application.platform = RuntimePlatform.Android;
         SceneManager.LoadScene(scene);
         Engine.Frame();

@@ -3,6 +3,7 @@ using System;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
+using UnityStandardAssets.Utility;
 
 public static class Scenes
 {
@@ -102,5 +103,115 @@ public static class Scenes
         selection.lockImage = lockImage.transform;
         selection.freeCashDailog = freeCashDialog.transform;
         selection.buyButton = buy;
+    }
+
+    /// <summary>
+    /// A car: the vehicle controller acts before the clamp; children Body, MuzzleRight, MuzzleLeft, Points, Sounds.
+    /// </summary>
+    static ClampCar Car(string name, GameObject holder)
+    {
+        GameObject car = Add(name, holder, false, "Player");
+        car.AddComponent<EVP.VehicleController>();
+        ClampCar clamp = car.AddComponent<ClampCar>();
+        clamp.smoothValue = 2;
+        clamp.rollOverSound = new AudioClip("rollover");
+        car.AddComponent<Rigidbody>();
+        car.AddComponent<AudioSource>().clip = new AudioClip("crash");
+        car.AddComponent<EVP.RigidbodyPause>();
+        car.AddComponent<BoxCollider>();
+        GameObject body = Add("Body", car, true, "playerCollider");
+        body.AddComponent<BoxCollider>();
+        body.AddComponent<MeshRenderer>();
+        body.AddComponent<Check>();
+        Add("MuzzleRight", car, false);
+        Add("MuzzleLeft", car, false);
+        GameObject points = Add("Points", car);
+        foreach (string point in new[] { "PRR", "PFR", "PFL", "PRL" })
+        {
+            Transform t = Add(point, points).transform;
+            t.localPosition = new Vector3(point[2] == 'R' ? 1 : -1, 1, point[1] == 'F' ? 1.5f : -1.5f);
+            if (point[2] == 'L') t.localRotation = Quaternion.Euler(0, 180, 0);
+        }
+        GameObject sounds = Add("Sounds", car);
+        Add("EngineSound", sounds).AddComponent<AudioSource>();
+        Add("SkidSound", sounds).AddComponent<AudioSource>();
+        return clamp;
+    }
+
+    public static void Level()
+    {
+        GameObject holder = Add("CarHolder");
+        ClampCar[] cars = { Car("Car0", holder), Car("Car1", holder), Car("Car2", holder) };
+        GameObject rig = Add("CameraRig", null, true, "MainCamera");
+        rig.transform.localPosition = new Vector3(0, 3, -9);
+        rig.AddComponent<Rigidbody>();
+        rig.AddComponent<BoxCollider>();
+        AutoMoveAndRotate autoMove = rig.AddComponent<AutoMoveAndRotate>();
+        autoMove.moveUnitsPerSecond = new Vector3(0, 0, 10);
+        autoMove.enabled = false;
+        foreach (ClampCar car in cars) car.cameraSync = rig.transform;
+
+        GameObject ui = Add("UI");
+        Text distance = Add("Distance", ui).AddComponent<Text>();
+        GameObject help = Add("Help", ui);
+        GameObject pauseDialog = Add("PauseDialog", ui, false);
+        GameObject gameOverDialog = Add("GameOverDialog", ui, false);
+        Add("GameOverTitle", gameOverDialog);
+        Add("GameOverPanel", gameOverDialog);
+        Add("DistanceResult", gameOverDialog).AddComponent<Text>();
+        Add("EarningResult", gameOverDialog).AddComponent<Text>();
+        GameObject boostDialog = Add("BoostDialog", ui, false);
+        Add("BoostEarning", boostDialog).AddComponent<Text>();
+        Add("BoostPrice", boostDialog).AddComponent<Text>();
+
+        GameObject uiTrigger = Add("UITrigger");
+        UITriger trigger = uiTrigger.AddComponent<UITriger>();
+        ShootingZombies shooting = uiTrigger.AddComponent<ShootingZombies>();
+        UIController controller = uiTrigger.AddComponent<UIController>();
+        uiTrigger.AddComponent<AudioSource>();
+        trigger.carHolder = holder.transform;
+        trigger.pauseDailog = pauseDialog.transform;
+        trigger.gameOverDailog = gameOverDialog.transform;
+        trigger.boostDailog = boostDialog.transform;
+        trigger.boostloop = new AudioClip("boostloop");
+        shooting.shootSound = new AudioClip("shot");
+        shooting.distanceText = distance;
+
+        Tap("HelpOk", help, () => trigger.HelpOk(help.transform));
+        Tap("Pause", ui, trigger.Pause);
+        Tap("Resume", pauseDialog, trigger.Resume);
+        Tap("ReplayPause", pauseDialog, trigger.ReplayPause);
+        Tap("Menu", pauseDialog, trigger.Menu);
+        trigger.soundOn = Tap("SoundOn", pauseDialog, trigger.SoundOn).transform;
+        Tap("SoundOff", pauseDialog, trigger.SoundOff);
+        Tap("Replay", gameOverDialog, trigger.Replay);
+        Tap("Next", gameOverDialog, trigger.Next);
+        Tap("LvlSel", gameOverDialog, trigger.LvlSel);
+        Tap("Menu", gameOverDialog, trigger.Menu);
+        Tap("Boost", ui, trigger.boostCar);
+        trigger.boostYes = Tap("Yes", boostDialog, trigger.boostCarYes);
+        Tap("No", boostDialog, trigger.boostCarNo);
+        trigger.boostWave = Add("BoostWave", ui, false).transform;
+        trigger.loading = Add("Loading", ui, false).transform;
+        Add("Icon", Tap("ShootDownRight", ui, shooting.ShootDownRight).gameObject, false);
+        Add("Icon", Tap("ShootUpRight", ui, shooting.ShootUpRight).gameObject, false);
+        Add("Icon", Tap("ShootUpLeft", ui, shooting.ShootUpLeft).gameObject, false);
+        Add("Icon", Tap("ShootDownLeft", ui, shooting.ShootDownLeft).gameObject, false);
+        Hold(Add("Up", ui), controller.OnPointerDown_Up, controller.OnPointerUp_Up);
+        Hold(Add("Down", ui), controller.OnPointerDown_Down, controller.OnPointerUp_Down);
+        Hold(Add("Left", ui), controller.OnPointerDown_Left, controller.OnPointerUp_Left);
+        Hold(Add("Right", ui), controller.OnPointerDown_Right, controller.OnPointerUp_Right);
+        Hold(Add("Brake", ui), controller.OnPointerDown_Break, controller.OnPointerUp_Break);
+        Hold(Add("Nitro", ui), controller.OnPointerDown_Boost, controller.OnPointerUp_Boost);
+
+        GameObject road = Add("Road");
+        road.transform.localPosition = new Vector3(0, 0, 100);
+        GameObject roadTrigger = Add("RoadTrigger", road);
+        Patching patching = roadTrigger.AddComponent<Patching>();
+        patching.patch = road.transform;
+        patching.addValue = 200;
+        roadTrigger.AddComponent<BoxCollider>().isTrigger = true;
+        Add("Hurdle", null, true, "hurdle").AddComponent<BoxCollider>();
+        Add("Ground", null, true, "ground").AddComponent<BoxCollider>();
     }
 }

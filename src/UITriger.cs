@@ -22,7 +22,7 @@ public class UITriger : MonoBehaviour {
     {
         // The interstitial is requested on Awake so it can be ready by the first Pause or ShowAd.
         admob.Admob.Instance().loadInterstitial();
-        carHolder.GetChild(0).gameObject.SetActive(true);
+        carHolder.GetChild(PlayerPrefs.GetInt("selectedcar")).gameObject.SetActive(true);
         // "boost" is forced off on load so a boost interrupted by a scene change does not carry
         // over.
         PlayerPrefs.SetInt("boost", 0);
@@ -38,7 +38,6 @@ public class UITriger : MonoBehaviour {
             AudioListener.pause = true;
             AudioListener.volume = 0;
             soundOn.gameObject.SetActive(false);
-            OnSound = false;
         }
 
         PlayerPrefs.SetString("gameOver", "reset");

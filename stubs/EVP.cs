@@ -5,7 +5,7 @@ namespace EVP
 {
     /// <summary>
     /// Reads "Race", "steer", "Break" and "Boost" from PlayerPrefs each physics step: throttle pushes along the
-    /// heading up to topSpeed, brake slows, steer turns, boost doubles both; other pushes stay in the velocity.
+    /// heading up to topSpeed, brake slows, steer turns the car and its velocity, boost doubles both; other pushes stay in the velocity.
     /// </summary>
     public class VehicleController : MonoBehaviour
     {
@@ -15,7 +15,9 @@ namespace EVP
         {
             Rigidbody body = GetComponent<Rigidbody>();
             float boost = PlayerPrefs.GetFloat("Boost") > 0 ? 2 : 1, race = PlayerPrefs.GetFloat("Race");
-            transform.localEulerAngles += new Vector3(0, PlayerPrefs.GetFloat("steer") * turnSpeed * Time.deltaTime, 0);
+            Quaternion turn = Quaternion.Euler(0, PlayerPrefs.GetFloat("steer") * turnSpeed * Time.deltaTime, 0);
+            transform.localRotation = turn * transform.localRotation;
+            body.velocity = turn * body.velocity;
             Vector3 heading = transform.rotation * Vector3.forward;
             float speed = Vector3.Dot(body.velocity, heading);
             if (race * speed < topSpeed * boost) body.velocity += heading * (race * acceleration * boost * Time.deltaTime);
