@@ -138,6 +138,34 @@ public static class Scenes
         return clamp;
     }
 
+    /// <summary>
+    /// A zombie by the road for its attach point: children Model, Shadow, Hit, HealthBar with its bar two levels down.
+    /// </summary>
+    static GameObject Zombie(string name, string point, Transform blood, bool active)
+    {
+        GameObject zombie = Add(name, null, active);
+        zombie.transform.localPosition = new Vector3(point[2] == 'R' ? 4 : -4, 0, point[1] == 'F' ? 14 : 10);
+        JumpingZombies jumping = zombie.AddComponent<JumpingZombies>();
+        jumping.targetName = point;
+        jumping.speed = 15;
+        jumping.stregth = 5;
+        jumping.zombieAttachSound = new AudioClip("attach");
+        zombie.AddComponent<Animation>();
+        zombie.AddComponent<AudioSource>();
+        zombie.AddComponent<BoxCollider>().isTrigger = true;
+        Add("Model", zombie);
+        Add("Shadow", zombie);
+        GameObject hit = Add("Hit" + point, zombie);
+        ZombieHitDetection detection = hit.AddComponent<ZombieHitDetection>();
+        detection.zombieHealth = 100;
+        detection.hitSound = new AudioClip("death");
+        detection.hitSoundHurdle = new AudioClip("hit");
+        detection.bloodEffect = blood;
+        hit.AddComponent<BoxCollider>().isTrigger = true;
+        Add("Bar", Add("HealthFrame", Add("HealthBar", zombie), false));
+        return zombie;
+    }
+
     public static void Level()
     {
         GameObject holder = Add("CarHolder");
@@ -203,6 +231,13 @@ public static class Scenes
         Hold(Add("Right", ui), controller.OnPointerDown_Right, controller.OnPointerUp_Right);
         Hold(Add("Brake", ui), controller.OnPointerDown_Break, controller.OnPointerUp_Break);
         Hold(Add("Nitro", ui), controller.OnPointerDown_Boost, controller.OnPointerUp_Boost);
+
+        Transform blood = Add("Blood").transform;
+        foreach (string point in new[] { "PRR", "PFR", "PFL", "PRL" })
+        {
+            Transform newZombie = Zombie("NewZombie" + point, point, blood, false).transform;
+            Zombie("Zombie" + point, point, blood, true).transform.GetChild(2).GetComponent<ZombieHitDetection>().newZombie = newZombie;
+        }
 
         GameObject road = Add("Road");
         road.transform.localPosition = new Vector3(0, 0, 100);
