@@ -166,6 +166,7 @@ public class LevelTests : GameTest
         Assert.Equal(1, Time.timeScale);
         Assert.DoesNotContain("load scene", Do("wait " + (seconds - 0.1f)));
         Assert.Contains("load scene " + scene, Do("wait 0.2"));
+        Assert.Equal(button == "Next" ? 1 : 0, PlayerPrefs.GetInt("CurentLevels"));
     }
 
     [Fact]
@@ -179,14 +180,5 @@ public class LevelTests : GameTest
             Assert.Equal(run == 3, printed.Contains("video ad shown"));
         }
         Assert.Equal(0, PlayerPrefs.GetInt("LevelAdds"));
-    }
-
-    [Fact]
-    public void NextLoadsTheLevelNamedByTheAdvancedLevelCount()
-    {
-        Launch("Level1");
-        PlayerPrefs.SetInt("CurentLevels", 1);
-        Assert.Contains("load scene Level2", Do("touch Car0 Hurdle", "wait 2.1", "tap Next", "wait 3.1"));
-        Assert.Equal(2, PlayerPrefs.GetInt("CurentLevels"));
     }
 }
