@@ -116,7 +116,7 @@ public static class Host
     {
         string scene = SceneManager.loaded < 0 ? "none" : SceneManager.buildList[SceneManager.loaded].name;
         Console.WriteLine("scene " + scene + ", time scale " + Time.timeScale + ", sound " + (AudioListener.pause ? "paused" : "on") + ", volume " + AudioListener.volume);
-        foreach (GameObject go in Engine.objects.Where(o => o.transform.parent == null)) Show(go, 1);
+        foreach (GameObject go in Engine.Roots()) Show(go, 1);
         Console.WriteLine("prefs: " + string.Join(" ", PlayerPrefs.values.Select(p => p.Key + "=" + p.Value)));
     }
 

@@ -114,6 +114,14 @@ namespace UnityEngine
             Send(m, live ? "OnEnable" : "OnDisable");
         }
 
+        /// <summary>
+        /// The scene's top objects, in build order.
+        /// </summary>
+        internal static List<GameObject> Roots()
+        {
+            return objects.Where(o => o.transform.parent == null).ToList();
+        }
+
         internal static void Remove(GameObject go)
         {
             foreach (Transform child in go.transform.children.ToList()) Remove(child.gameObject);
@@ -136,7 +144,7 @@ namespace UnityEngine
         /// </summary>
         internal static void Reset()
         {
-            foreach (GameObject go in objects.Where(o => o.transform.parent == null).ToList()) Remove(go);
+            foreach (GameObject go in Roots()) Remove(go);
             timers.Clear();
             doomed.Clear();
             clock = 0;

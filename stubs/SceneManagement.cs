@@ -1,7 +1,6 @@
 // Stands in for the engine's scene manager: the build list and loading a scene from it.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace UnityEngine.SceneManagement
 {
@@ -32,12 +31,12 @@ namespace UnityEngine.SceneManagement
             loaded = pending;
             pending = -1;
             Console.WriteLine("load scene " + buildList[loaded].name);
-            foreach (GameObject go in Engine.objects.Where(o => o.transform.parent == null).ToList()) Engine.Remove(go);
+            foreach (GameObject go in Engine.Roots()) Engine.Remove(go);
             Time.timeSinceLevelLoad = 0;
             Engine.building = true;
             buildList[loaded].build();
             Engine.building = false;
-            foreach (GameObject go in Engine.objects.Where(o => o.transform.parent == null).ToList()) Engine.Wake(go);
+            foreach (GameObject go in Engine.Roots()) Engine.Wake(go);
         }
     }
 }
