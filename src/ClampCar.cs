@@ -98,7 +98,7 @@ public class ClampCar : MonoBehaviour {
             viewOut = false;
             GetComponent<AudioSource>().Stop();
             GetComponent<AudioSource>().PlayOneShot(rollOverSound);
-            transform.localRotation = Quaternion.Euler(transform.localRotation.x, transform.localRotation.y, 180);
+            transform.localRotation = Quaternion.Euler(transform.localEulerAngles.x, transform.localEulerAngles.y, 180);
             RollOver();
 
         }
@@ -127,7 +127,7 @@ public class ClampCar : MonoBehaviour {
                
                 GetComponent<AudioSource>().Stop();
                 GetComponent<AudioSource>().PlayOneShot(rollOverSound);
-                transform.localRotation = Quaternion.Euler(transform.localRotation.x, transform.localRotation.y,180);
+                transform.localRotation = Quaternion.Euler(transform.localEulerAngles.x, transform.localEulerAngles.y,180);
 
             }
             RollOver();

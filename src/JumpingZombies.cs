@@ -72,7 +72,6 @@ public class JumpingZombies : MonoBehaviour {
     void Update(){
 	
 		if(startJumping){
-			MoveZombie();
 			if(!MoveZombie())
 			{
 				startJumping = false;
