@@ -199,11 +199,11 @@ public class JumpingZombies : MonoBehaviour {
     }
 
 
-    IEnumerator ResetRoll(Transform target)
+    IEnumerator ResetRoll(Transform car)
     {
         yield return new WaitForSeconds(1);
        
-        target.GetComponent<EVP.VehicleController>().antiRoll = 0.5f;
+        car.GetComponent<EVP.VehicleController>().antiRoll = 0.5f;
     }
 
 }
