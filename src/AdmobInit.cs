@@ -8,8 +8,7 @@ public class AdmobInit : MonoBehaviour {
     /// </summary>
     void Awake()
     {
-        Admob ad = Admob.Instance();
-        ad.initAdmob("ca-app-pub-0000000000000000/0000000000", "ca-app-pub-0000000000000000/1111111111");
+        Admob.Instance().initAdmob("ca-app-pub-0000000000000000/0000000000", "ca-app-pub-0000000000000000/1111111111");
     }
 
   

@@ -64,7 +64,7 @@ public class ZombieHitDetection : MonoBehaviour {
 		// Death runs only once, even if the zombie is hit again while falling.
 		if (spawnOnce) {
 			spawnOnce = false;
-			tempNewZombie = Instantiate (newZombie, newZombie.position, newZombie.rotation) as Transform;
+			tempNewZombie = Instantiate (newZombie, newZombie.position, newZombie.rotation);
 			// The template is passed on so the replacement can spawn its own successor.
 			tempNewZombie.GetChild (2).GetComponent<ZombieHitDetection> ().newZombie = newZombie;
 			tempNewZombie.parent = newZombie.parent;
