@@ -37,7 +37,7 @@ public class ShootingZombies : MonoBehaviour {
         muzzleLeft = player.GetChild(player.childCount - 3).transform;
         muzzleRight = player.GetChild(player.childCount - 4).transform;
 
-        // PRR, PFR, PFL and PRL are looked up by name under the third-from-last child; a missing
+        // PRR, PFR, PFL and PRL are looked up by name under the second-to-last child; a missing
         // name makes FindChild return null and the later .transform throws.
         PRR = player.GetChild(player.childCount - 2).transform.FindChild("PRR").transform;
         PFR = player.GetChild(player.childCount - 2).transform.FindChild("PFR").transform;
