@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -50,5 +51,15 @@ public abstract class GameTest
     protected static bool Shown(string name)
     {
         return GameObject.Find(name) != null;
+    }
+
+    protected static bool Interactable(string name)
+    {
+        return GameObject.Find(name).GetComponent<Button>().interactable;
+    }
+
+    protected static string TextOf(string name)
+    {
+        return GameObject.Find(name).GetComponent<Text>().text;
     }
 }

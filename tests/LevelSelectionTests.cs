@@ -1,14 +1,8 @@
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 public class LevelSelectionTests : GameTest
 {
-    static bool Interactable(string name)
-    {
-        return GameObject.Find(name).GetComponent<Button>().interactable;
-    }
-
     static int ActiveBars(string name)
     {
         Transform bars = GameObject.Find(name).transform;
@@ -65,12 +59,12 @@ public class LevelSelectionTests : GameTest
         Assert.Equal(3, ActiveBars("Power"));
         Assert.Equal(4, ActiveBars("Weight"));
         Assert.Equal(2, ActiveBars("Stability"));
-        Assert.Equal("Owned", GameObject.Find("Price").GetComponent<Text>().text);
+        Assert.Equal("Owned", TextOf("Price"));
         Assert.False(Shown("Lock"));
         Assert.False(Interactable("Buy"));
         Do("tap Right");
         Assert.Equal(4, ActiveBars("Power"));
-        Assert.Equal("$5000", GameObject.Find("Price").GetComponent<Text>().text);
+        Assert.Equal("$5000", TextOf("Price"));
         Assert.True(Shown("Lock"));
         Assert.True(Interactable("Buy"));
     }
@@ -99,7 +93,7 @@ public class LevelSelectionTests : GameTest
         Assert.False(Shown("BuyDialog"));
         Assert.Equal(0, PlayerPrefs.GetInt("TotalEarning"));
         Assert.Equal(1, PlayerPrefs.GetInt("car1"));
-        Assert.Equal("Owned", GameObject.Find("Price").GetComponent<Text>().text);
+        Assert.Equal("Owned", TextOf("Price"));
         Assert.False(Shown("Lock"));
         Assert.Contains("hidden or disabled", Do("tap Buy"));
         Do("tap Play");
@@ -132,7 +126,7 @@ public class LevelSelectionTests : GameTest
         Assert.True(Shown("FreeCashDialog"));
         Do("tap WatchNow");
         Assert.False(Shown("FreeCashDialog"));
-        Assert.Equal("$1000", GameObject.Find("YouHave").GetComponent<Text>().text);
+        Assert.Equal("$1000", TextOf("YouHave"));
         Do("tap FreeCash", "tap Cross");
         Assert.False(Shown("FreeCashDialog"));
         Assert.Equal(1000, PlayerPrefs.GetInt("TotalEarning"));

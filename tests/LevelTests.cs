@@ -1,15 +1,9 @@
 using UnityEngine;
-using UnityEngine.UI;
 using UnityStandardAssets.Utility;
 using Xunit;
 
 public class LevelTests : GameTest
 {
-    static string TextOf(string name)
-    {
-        return GameObject.Find(name).GetComponent<Text>().text;
-    }
-
     static Transform Car()
     {
         return GameObject.FindGameObjectWithTag("Player").transform;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 public class ZombieTests : GameTest
@@ -114,13 +113,13 @@ public class ZombieTests : GameTest
     {
         Launch("Level1", "tap Boost");
         Assert.True(Shown("BoostDialog"));
-        Assert.False(GameObject.Find("Yes").GetComponent<Button>().interactable);
-        Assert.Equal("Boost for: 200", GameObject.Find("BoostPrice").GetComponent<Text>().text);
+        Assert.False(Interactable("Yes"));
+        Assert.Equal("Boost for: 200", TextOf("BoostPrice"));
         Do("tap No");
         Assert.False(Shown("BoostDialog"));
         PlayerPrefs.SetInt("GameEarning", 250);
         Do("touch ZombiePRR Body", "touch ZombiePFL Body", "wait 2", "tap Boost");
-        Assert.Equal("Your Curent In Game Earning is: 250", GameObject.Find("BoostEarning").GetComponent<Text>().text);
+        Assert.Equal("Your Curent In Game Earning is: 250", TextOf("BoostEarning"));
         Assert.Contains("sound UITrigger: boostloop", Do("tap Yes"));
         Assert.Equal(250, PlayerPrefs.GetInt("GameEarning"));
         Assert.Equal(400, PlayerPrefs.GetInt("boostValue"));
@@ -129,6 +128,6 @@ public class ZombieTests : GameTest
         Assert.True(Shown("BoostWave"));
         Do("wait 6", "tap Boost");
         Assert.False(Shown("BoostWave"));
-        Assert.Equal("Boost for: 400", GameObject.Find("BoostPrice").GetComponent<Text>().text);
+        Assert.Equal("Boost for: 400", TextOf("BoostPrice"));
     }
 }
